@@ -1,0 +1,16 @@
+using System.Threading.Tasks;
+using Zalvotia.Ics.Face.Clients;
+using Zalvotia.Ics.Face.Clients.Dtos;
+
+namespace Zalvotia.Ics.Face.Web.Pages.Face.Clients.FaceClient;
+
+/// <summary>
+/// List page. Its data is loaded by the page itself.
+/// </summary>
+public class IndexModel : FacePageModel
+{
+    public virtual async Task OnGetAsync()
+    {
+        await Task.CompletedTask;
+    }
+}
