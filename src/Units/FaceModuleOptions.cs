@@ -29,7 +29,7 @@ namespace Zalvotia.Ics.Face.Web.Units
         
         /// <summary>
         /// The async function wins when it is set; otherwise the sync one runs, and with neither a
-        /// default settings object is returned, so both flags are false.
+        /// default settings object is returned, so all flags are false.
         /// </summary>
         public async Task<FaceModuleOptionsSettings> GetSettingsAsync()
         {
@@ -87,6 +87,8 @@ namespace Zalvotia.Ics.Face.Web.Units
         public bool TemperatureVisible { get; set; }
 
         public bool HealthVisible { get; set; }
+
+        public bool KQExportVisible { get; set; }
 
         public FaceModuleOptionsSettings()
         {
