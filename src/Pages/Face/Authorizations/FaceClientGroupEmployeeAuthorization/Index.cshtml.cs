@@ -13,6 +13,7 @@ using Zalvotia.Ics.OrganizationUnit.Employees;
 using Zalvotia.Ics.OrganizationUnit.Employees.Dtos;
 using Zalvotia.Ics.OrganizationUnit.Enums;
 using Volo.Abp.Application.Dtos;
+using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Volo.Abp.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Form;
 
@@ -27,6 +28,7 @@ public class IndexModel : FacePageModel
     public List<SelectListItem> GroupList { get; set; }
     public List<SelectListItem> DepartmentList { get; set; }
     public List<SelectListItem> EmployeeTypeList { get; set; }
+    [BindProperty(SupportsGet = true)]
     public FaceClientGroupEmployeeAuthorizationFilterInput FaceClientGroupEmployeeAuthorizationFilter { get; set; }
 
     private IFaceClientGroupAppService ClientGroupService => LazyServiceProvider.LazyGetRequiredService<IFaceClientGroupAppService>();
