@@ -64,6 +64,8 @@ public class AuthorizationPageTests
         Assert.Contains("<td>E001</td>", all);
         Assert.Contains("<td>E002</td>", all);
         Assert.Contains("<option value=\"\" selected=\"selected\"></option>", all);
+        // The group filter also starts unset, so a search from the form is not narrowed to the first group.
+        Assert.Matches("Filter.GroupId\">\\s*<option value=\"\" selected=\"selected\"></option>", all);
         var byGroup = await host.GetAsync(index + "GroupId=" + west.Id);
         Assert.DoesNotContain("<td>E001</td>", byGroup);
         Assert.Contains("<td>E002</td>", byGroup);
