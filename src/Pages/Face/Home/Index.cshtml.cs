@@ -27,9 +27,7 @@ public class IndexModel : PageModel
 
     public async virtual Task OnGetAsync()
     {
-        ListResultDto<FaceClientGroupDto> output;
-
-        output = await _areaService.GetAllListAsync();
+        ListResultDto<FaceClientGroupDto> output = await _areaService.GetAllListAsync();
         // Copies the items into a list for the view. With no groups the list is empty.
         GroupList = output.Items.ToList();
     }

@@ -31,8 +31,7 @@ public class EditModalModel : FaceClientPageModel
         // Loads the group options before the current values.
         await base.OnGetAsync();
 
-        FaceClientDto output = await _service.GetAsync(Id);
-        FaceClientDto dto = output;
+        FaceClientDto dto = await _service.GetAsync(Id);
         // The mapped GroupId preselects the matching dropdown entry.
         ViewModel = ObjectMapper.Map<FaceClientDto, CreateEditFaceClientViewModel>(dto);
     }

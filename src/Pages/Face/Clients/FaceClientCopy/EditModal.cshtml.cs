@@ -28,8 +28,7 @@ public class EditModalModel : FacePageModel
 
     public virtual async Task OnGetAsync()
     {
-        FaceClientCopyDto output = await _service.GetAsync(Id);
-        FaceClientCopyDto dto = output;
+        FaceClientCopyDto dto = await _service.GetAsync(Id);
         // Prefills the form from the stored copy.
         ViewModel = ObjectMapper.Map<FaceClientCopyDto, EditFaceClientCopyViewModel>(dto);
     }

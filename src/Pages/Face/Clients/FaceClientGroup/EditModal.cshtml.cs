@@ -32,8 +32,7 @@ public class EditModalModel : FacePageModel
     public virtual async Task OnGetAsync()
     {
         // Loads the current values to prefill the form.
-        FaceClientGroupDto output = await _service.GetAsync(Id);
-        FaceClientGroupDto dto = output;
+        FaceClientGroupDto dto = await _service.GetAsync(Id);
         ViewModel = ObjectMapper.Map<FaceClientGroupDto, CreateEditFaceClientGroupViewModel>(dto);
     }
 

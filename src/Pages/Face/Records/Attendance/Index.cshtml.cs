@@ -48,15 +48,11 @@ public class IndexModel : FacePageModel
 
     public async virtual Task OnGetAsync([FromRoute] string moduleCode)
     {
-        List<DepartmentDto> departments;
-
         // Defaults to the current month, e.g. "2024-05" when run in May 2024.
-        var filter = new MyFilter
+        this.Filter = new MyFilter
         {
             Monthly = DateTime.Today.ToString("yyyy-MM")
         };
-
-        this.Filter = filter;
 
         this.MonthList = new List<SelectListItem>();
 
@@ -68,7 +64,7 @@ public class IndexModel : FacePageModel
             this.MonthList.Add(new SelectListItem(name, name));
         }
 
-        departments = await _departmentAppService.GetAllListAsync();
+        List<DepartmentDto> departments = await _departmentAppService.GetAllListAsync();
 
         if (departments.Count > 0)
         {
@@ -76,8 +72,7 @@ public class IndexModel : FacePageModel
 
             foreach (var item in departments)
             {
-                var id = item.Id;
-                this.Departments.Add(new SelectListItem(item.Name, id.ToString()));
+                this.Departments.Add(new SelectListItem(item.Name, item.Id.ToString()));
             }
 
             // Always true here, because the filter was just created, so the first department is
@@ -85,7 +80,7 @@ public class IndexModel : FacePageModel
             if (this.Filter.DepartmentId == null)
             {
                 // Takes the first department in service order, with no sorting.
-                this.Filter.DepartmentId = Enumerable.First(departments).Id;
+                this.Filter.DepartmentId = departments.First().Id;
             }
         }
         else
