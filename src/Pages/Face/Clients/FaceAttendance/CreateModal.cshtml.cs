@@ -40,16 +40,16 @@ public class CreateModalModel : FacePageModel
     {
         // 先尝试获取一次, 然后智能判断值, 如果结果为1, 先Map, 如果是大于1, 错误日志, 执行删除, 如果是0, 什么也不做.
         var result = await _service.GetAllListAsync();
-        var taskLength = result.Items.Count;
-        Logger.LogError($"AttendanceSettings List length: {taskLength}");
+        var settingCount = result.Items.Count;
+        Logger.LogError($"AttendanceSettings List length: {settingCount}");
         // Exactly one row is loaded into the form; with zero rows the form stays unbound and shows
         // default times.
-        if (taskLength == 1)
+        if (settingCount == 1)
         {
             var entity = result.Items.First();
             ViewModel = ObjectMapper.Map<FaceAttendanceSettingDto, CreateEditFaceAttendanceSettingViewModel>(entity);
         }
-        else if (taskLength > 1)
+        else if (settingCount > 1)
         {
             // More than one row breaks the single-setting rule, so every row is removed and the
             // next save creates a fresh one.
@@ -63,12 +63,12 @@ public class CreateModalModel : FacePageModel
     public virtual async Task<IActionResult> OnPostAsync()
     {
         var getAllResult = await _service.GetAllListAsync();
-        var taskLength = getAllResult.Items.Count;
+        var settingCount = getAllResult.Items.Count;
         CreateUpdateFaceAttendanceSettingDto createOrUpdateResult =
             ObjectMapper.Map<CreateEditFaceAttendanceSettingViewModel, CreateUpdateFaceAttendanceSettingDto>(ViewModel);
         // Any count other than one creates a new row, so if GET has not cleared duplicates first,
         // a POST with several rows adds yet another.
-        if (taskLength == 1)
+        if (settingCount == 1)
         {
             var entity = getAllResult.Items.First();
             await _service.UpdateAsync(entity.Id, createOrUpdateResult);

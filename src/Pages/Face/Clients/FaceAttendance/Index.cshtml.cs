@@ -53,9 +53,9 @@ namespace Zalvotia.Ics.Face.Web.Pages.Face.Clients.FaceAttendance
 
         public virtual async Task OnGetAsync([FromQuery] Guid? clientId)
         {
-            var taskResult = await _service.GetAllListAsync();
-            var taskLength = taskResult.Items.Count;
-            Logger.LogError($"IndexModel AttendanceSettings List length: {taskLength}");
+            var result = await _service.GetAllListAsync();
+            var settingCount = result.Items.Count;
+            Logger.LogError($"IndexModel AttendanceSettings List length: {settingCount}");
             // 考勤统计 的月份下拉框
             CurrentMonth = DateTime.Now.ToString("yyyy-M", CultureInfo.InvariantCulture);
             LastTwelveMonths = GetLastTwelveMonths();

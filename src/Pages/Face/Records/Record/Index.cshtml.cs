@@ -28,7 +28,7 @@ public class IndexModel : FacePageModel
     private readonly IFaceClientAppService _clientService;
     private readonly IFaceClientGroupAppService _clientGroupService;
     private readonly IEmployeeTypeAppService _employeeTypeAppService;
-    private readonly IDepartmentAppService _departmentTypeAppService;
+    private readonly IDepartmentAppService _departmentAppService;
 
     public string ModuleName { get; set; }
     
@@ -66,7 +66,7 @@ public class IndexModel : FacePageModel
         _clientService = clientService;
         _clientGroupService = clientGroupService;
         _employeeTypeAppService = employeeTypeAppService;
-        _departmentTypeAppService = departmentAppService;
+        _departmentAppService = departmentAppService;
     }
 
     /// <summary>
@@ -87,8 +87,8 @@ public class IndexModel : FacePageModel
         {
             // The options factory is resolved lazily and only when a module code is present, since
             // the provider is created per module code.
-            var facrModuleOptionsFactory = LazyServiceProvider.GetRequiredService<IFaceModuleOptionsFactory>();
-            var provider = facrModuleOptionsFactory.Create(moduleCode);
+            var faceModuleOptionsFactory = LazyServiceProvider.GetRequiredService<IFaceModuleOptionsFactory>();
+            var provider = faceModuleOptionsFactory.Create(moduleCode);
 
             // 获取当前产品是否显示分组
             ShowGroupList = provider.ShowGroupList;
@@ -132,7 +132,7 @@ public class IndexModel : FacePageModel
         EmployeeTypes.Insert(0, new SelectListItem("", ""));
 
         // 获取部门
-        var departments = await _departmentTypeAppService.GetAllListAsync();
+        var departments = await _departmentAppService.GetAllListAsync();
         Departments = departments.Select(item => new SelectListItem(item.Name, item.Id.ToString())).ToList();
         Departments.Insert(0, new SelectListItem("", ""));
 
